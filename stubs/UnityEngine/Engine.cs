@@ -80,7 +80,6 @@ namespace UnityEngine {
 			foreach (var b in behaviours.Where(b => b.started).ToList()) Send(b, "Update");
 			Sweep();
 			if (sceneToLoad >= 0) Load(sceneToLoad);
-			Input.pressed.Clear();
 		}
 
 		static void Touch(GameObject self, GameObject other, bool begins) {
