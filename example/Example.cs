@@ -119,8 +119,9 @@ public static class Example {
 		var at = character.transform.position;
 		string water = character.hasWaterUp ? "up" : character.hasWaterDown ? "down" : character.hasWaterBoth ? "both" : "none";
 		var hud = new List<string>();
-		if (Find("LevelText") != null) {
-			hud.Add(Find("LevelText").GetComponent<Text>().text);
+		var level = Find("LevelText");
+		if (level != null) {
+			hud.Add(level.GetComponent<Text>().text);
 			var bomb = Find("BombNumberText");
 			if (Find("BombImage").activeSelf) hud.Add("bombs " + bomb.GetComponent<Text>().text + " at x " + Number(bomb.transform.position.x));
 			foreach (var name in new[] { "MoveUpText", "MoveDownText" }) {
@@ -128,8 +129,8 @@ public static class Example {
 				hud.Add(text.text + " (" + ColourName(text.color) + ")");
 			}
 		}
-		var texts = Engine.Live.Where(o => o.GetComponent<TextMesh>() is TextMesh t && t.text != "")
-			.Select(o => o.name + ": " + o.GetComponent<TextMesh>().text.Replace('\n', ' '));
+		var texts = Engine.Live.Select(o => (o.name, mesh: o.GetComponent<TextMesh>())).Where(t => t.mesh != null && t.mesh.text != "")
+			.Select(t => t.name + ": " + t.mesh.text.Replace('\n', ' '));
 		string lasers = "RedL" + global.currentLevel + "-";
 		var green = Find("Buttons").GetComponent<Button>().green;
 		return string.Join("; ",
