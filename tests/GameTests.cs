@@ -12,6 +12,10 @@ public class GameTests {
 		return state;
 	}
 
+	// A frame at a frame rate other than the fixed one: a key pressed in it, that many fixed steps, the player on the platform.
+	static void Frame(KeyCode key, int fixedSteps) =>
+		Engine.Step(new[] { key }, new KeyCode[0], new[] { (Example.Find("Player"), Example.Find("Platform")) }, fixedSteps);
+
 	// From the intro into "All Levels", then N up to the level, its camera scroll done.
 	static string Play(int level = 1) {
 		Example.Start();
@@ -23,8 +27,10 @@ public class GameTests {
 	[Fact]
 	public void IntroCyclesColoursAndButton4StartsLevel1() {
 		Example.Start();
-		Assert.Contains("colour gray", Run("Return"));
-		Assert.Contains("colour yellow", Run("Return", "Return", "Return"));
+		Assert.Contains("colour gray", Run("Return 2"));
+		Assert.Contains("colour yellow", Run("Return", "Return", "Return", "1"));
+		Frame(KeyCode.Return, 2);
+		Assert.Contains("colour gray", Run("1"));
 		Assert.StartsWith("Intro Scene; level 1; floor 1; x -600 y 450", Run("touch Platform DownArrow", Up, "N 40"));
 		Assert.StartsWith("All Levels; level 1;", Run("touch Button4 2"));
 	}
@@ -41,11 +47,13 @@ public class GameTests {
 	[Fact]
 	public void PlatformsChangeFloorsOneAtATimeAfterAQuarterSecond() {
 		Play();
-		Assert.Contains("floor 2; x -600 y 283.86", Run("touch Platform DownArrow"));
-		Assert.Contains("floor 2;", Run("11", "touch Platform DownArrow"));
+		Assert.Contains("floor 2; x -600 y 283.86", Run("touch Platform DownArrow 2"));
+		Assert.Contains("floor 2;", Run("11", "touch Platform DownArrow 2"));
 		Assert.Contains("floor 3; x -600 y 123.96", Run("1", Down));
 		Assert.Contains("floor 4; x -600 y -33.04", Run(Down, Down, "DownArrow 14"));
-		Assert.Contains("floor 3; x -600 y 123.96", Run(Up));
+		Assert.Contains("floor 3; x -600 y 123.96", Run(Up, "1"));
+		Frame(KeyCode.UpArrow, 0);
+		Assert.Contains("floor 2; x -600 y 283.86", Run("touch Platform"));
 	}
 
 	[Fact]
@@ -109,7 +117,7 @@ public class GameTests {
 	public void BombsRunOutAndExplodeThenTheLevelRestarts() {
 		Play(9);
 		Assert.Contains("floor 2; x -600 y 10219.86; colour yellow; water none; fires 0; bombs 0", Run(Down, Down, Down, Up, Up));
-		Assert.Contains("floor 1; x -600 y 10386; colour yellow; water none; fires 0; bombs -1", Run("touch Platform UpArrow"));
+		Assert.Contains("floor 1; x -600 y 10386; colour yellow; water none; fires 0; bombs -1", Run("touch Platform UpArrow 2"));
 		Assert.NotNull(Example.Find("Explosion1"));
 		Run("5");
 		Assert.Null(Example.Find("Explosion1"));
@@ -123,8 +131,11 @@ public class GameTests {
 	public void RRestartsTheLevel() {
 		Play(9);
 		Assert.Contains("floor 2; x -600 y 10219.86; colour yellow; water none; fires 1; bombs 4",
-			Run("touch WaterBoth", "touch Fire", "touch Platform DownArrow"));
-		Assert.Contains("level 9; floor 1; x -600 y 10386; colour yellow; water none; fires 0; bombs 5", Run("R", "1"));
+			Run("touch WaterBoth", "touch Fire", "touch Platform DownArrow 2"));
+		Assert.Contains("level 9; floor 1; x -600 y 10386; colour yellow; water none; fires 0; bombs 5", Run("R 2", "1"));
+		Run("touch WaterBoth", "touch Fire");
+		Frame(KeyCode.R, 0);
+		Assert.Contains("level 9; floor 1; x -600 y 10386; colour yellow; water none; fires 0; bombs 5", Run("1", "1"));
 	}
 
 	[Fact]
@@ -157,18 +168,19 @@ public class GameTests {
 	[Fact]
 	public void FinishingLevel13WinsAndReturnGoesBackToTheIntro() {
 		Play(13);
-		Assert.StartsWith("Win Scene; level 1;", Run("N"));
+		Assert.StartsWith("Win Scene; level 1;", Run("N 2"));
 		var state = Run("N 40");
 		Assert.StartsWith("Win Scene; level 1;", state);
 		Assert.Contains("camera 368.8;", state);
-		Assert.StartsWith("Intro Scene; level 1;", Run("Return"));
+		Frame(KeyCode.Return, 0);
+		Assert.StartsWith("Intro Scene; level 1;", Run("1"));
 	}
 
 	[Fact]
 	public void OneGlobalControlKeepsLevelAndColourAcrossLoads() {
 		Example.Start();
 		Assert.Contains("level 2; floor 1; x -600 y 1692; colour gray",
-			Run("Return", "touch Button4 2", "1", "N", "40", "R", "1"));
+			Run("Return", "touch Button4 2", "1", "N", "40", "R 2", "1"));
 		Assert.Single(Engine.Live, o => o.GetComponent<GlobalControl>() != null);
 	}
 }

@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using System.Collections;
+using System.Collections.Generic;
 using UnityEngine.UI;
 
 public class Character : MonoBehaviour {
@@ -51,13 +52,25 @@ public class Character : MonoBehaviour {
 	public bool spawnFireEnemies;
 	public int fireDestroyedCount;
 	public bool freezeMovementUpDown;
+	List<KeyCode> keysPressed = new List<KeyCode>(); //keys pressed in the frames since the last physics step
+	List<KeyCode> keysDown = new List<KeyCode>(); //the keys this physics step reads
 	
 	void Start () {
 		myChar = this;
 		gameObject.transform.position = charStart[0];
 	}
 
+	void Update () {
+		foreach (KeyCode key in new KeyCode[] {KeyCode.Return, KeyCode.R, KeyCode.UpArrow, KeyCode.DownArrow}) {
+			if (Input.GetKeyDown(key)) {
+				keysPressed.Add(key);
+			}
+		}
+	}
+
 	void FixedUpdate () {
+		keysDown = keysPressed;
+		keysPressed = new List<KeyCode>();
 		if (GlobalControl.Instance.currentLevel == 14) {
 			GlobalControl.Instance.currentLevel = 1;
 			Vector3 wintext = Camera.main.transform.position;
@@ -69,13 +82,13 @@ public class Character : MonoBehaviour {
 		
 		if (SceneManager.GetActiveScene().name == "Win Scene") {
 			Main.instance.distanceToMove = 0;
-			if (Input.GetKeyDown(KeyCode.Return)) {
+			if (keysDown.Contains(KeyCode.Return)) {
 				SceneManager.LoadScene ("Intro Scene");
 			}
 		}
 		
 		if (SceneManager.GetActiveScene().name == "Intro Scene") {
-		    if (Input.GetKeyDown(KeyCode.Return)) {
+		    if (keysDown.Contains(KeyCode.Return)) {
 				GlobalControl.Instance.colorIndex++;	
 				if (GlobalControl.Instance.colorIndex > 3){
 					GlobalControl.Instance.colorIndex = 0;
@@ -207,7 +220,7 @@ public class Character : MonoBehaviour {
 			gameObject.transform.position = newPosition;
 		}
 		
-		if (Input.GetKeyDown(KeyCode.R)) {
+		if (keysDown.Contains(KeyCode.R)) {
 			fireDestroyedCount = 0;
 			if (GlobalControl.Instance.currentLevel == 9) {
 				GlobalControl.Instance.bombNumberValue = 5;	
@@ -366,7 +379,7 @@ public class Character : MonoBehaviour {
 	void OnTriggerStay(Collider coll) {
 		if (coll.gameObject.layer == 9) {
 			if (!dying && !freezeMovementUpDown && canChangeFloors) {
-				if (Input.GetKeyDown(KeyCode.DownArrow) || Input.GetKeyDown(KeyCode.UpArrow)) {
+				if (keysDown.Contains(KeyCode.DownArrow) || keysDown.Contains(KeyCode.UpArrow)) {
 					StartCoroutine(changeFloors());
 				}
 			}
@@ -395,7 +408,7 @@ public class Character : MonoBehaviour {
 			Vector3 positionChange = gameObject.transform.position;
 			int changeFloorTo = currentFloor;
 			if (currentFloor == 1) {
-				if (Input.GetKeyDown(KeyCode.DownArrow) && !hasWaterUp) {
+				if (keysDown.Contains(KeyCode.DownArrow) && !hasWaterUp) {
 				positionChange.y -= 166.14f;
 					changeFloorTo = 2;
 					if (GlobalControl.Instance.currentLevel >= 9) {
@@ -403,13 +416,13 @@ public class Character : MonoBehaviour {
 					}
 				}
 			} else if (currentFloor == 2) {
-				if (Input.GetKeyDown(KeyCode.UpArrow) && !hasWaterDown) {
+				if (keysDown.Contains(KeyCode.UpArrow) && !hasWaterDown) {
 					changeFloorTo = 1;
 					positionChange.y += 166.14f;
 					if (GlobalControl.Instance.currentLevel >= 9) {
 						GlobalControl.Instance.bombNumberValue -= 1;	
 					}
-			} else if (Input.GetKeyDown(KeyCode.DownArrow) && !hasWaterUp) {
+			} else if (keysDown.Contains(KeyCode.DownArrow) && !hasWaterUp) {
 					changeFloorTo = 3;
 					positionChange.y -= 159.9f;
 					if (GlobalControl.Instance.currentLevel >= 9) {
@@ -417,13 +430,13 @@ public class Character : MonoBehaviour {
 					}
 				}
 			} else if (currentFloor == 3) {
-				if (Input.GetKeyDown(KeyCode.UpArrow) && !hasWaterDown) {
+				if (keysDown.Contains(KeyCode.UpArrow) && !hasWaterDown) {
 					changeFloorTo = 2;
 					positionChange.y += 159.9f;
 					if (GlobalControl.Instance.currentLevel >= 9) {
 						GlobalControl.Instance.bombNumberValue -= 1;	
 					}
-				} else if (Input.GetKeyDown(KeyCode.DownArrow) && !hasWaterUp) {
+				} else if (keysDown.Contains(KeyCode.DownArrow) && !hasWaterUp) {
 					changeFloorTo = 4;
 					positionChange.y -= 157f;
 					if (GlobalControl.Instance.currentLevel >= 9) {
@@ -431,7 +444,7 @@ public class Character : MonoBehaviour {
 					}
 				}
 			} else if (currentFloor == 4) {
-				if (Input.GetKeyDown(KeyCode.UpArrow) && !hasWaterDown) {
+				if (keysDown.Contains(KeyCode.UpArrow) && !hasWaterDown) {
 					changeFloorTo = 3;
 					positionChange.y += 157f;
 					if (GlobalControl.Instance.currentLevel >= 9) {

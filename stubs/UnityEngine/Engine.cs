@@ -53,9 +53,9 @@ namespace UnityEngine {
 			Load(0);
 		}
 
-		// One fixed step, with the keys pressed in it, the keys held, and the pairs of objects touching.
-		public static void Step(IEnumerable<KeyCode> pressed, IEnumerable<KeyCode> held, IEnumerable<(GameObject, GameObject)> contacts) {
-			step++;
+		// One frame, with the keys pressed in it, the keys held, and the pairs of objects touching. It holds one
+		// fixed step, or as many as fixedSteps says, as when the frame rate is not the fixed rate; then Update.
+		public static void Step(IEnumerable<KeyCode> pressed, IEnumerable<KeyCode> held, IEnumerable<(GameObject, GameObject)> contacts, int fixedSteps = 1) {
 			Input.pressed = new HashSet<KeyCode>(pressed);
 			Input.held = new HashSet<KeyCode>(held);
 			var waking = created.ToList();
@@ -65,17 +65,20 @@ namespace UnityEngine {
 				b.started = true;
 				Send(b, "Start");
 			}
-			foreach (var b in behaviours.Where(b => b.started).ToList()) Send(b, "FixedUpdate");
-			var now = new HashSet<(GameObject, GameObject)>(contacts.Where(c => !c.Item1.destroyed && !c.Item2.destroyed));
-			foreach (var (a, b) in now) {
-				bool begins = !touching.Contains((a, b));
-				Touch(a, b, begins);
-				Touch(b, a, begins);
-			}
-			touching = now;
-			foreach (var r in routines.Where(r => r.step <= step).ToList()) {
-				routines.Remove(r);
-				if (!r.owner.gameObject.destroyed) Run(r.owner, r.routine);
+			for (int i = 0; i < fixedSteps; i++) {
+				step++;
+				foreach (var b in behaviours.Where(b => b.started).ToList()) Send(b, "FixedUpdate");
+				var now = new HashSet<(GameObject, GameObject)>(contacts.Where(c => !c.Item1.destroyed && !c.Item2.destroyed));
+				foreach (var (a, b) in now) {
+					bool begins = !touching.Contains((a, b));
+					Touch(a, b, begins);
+					Touch(b, a, begins);
+				}
+				touching = now;
+				foreach (var r in routines.Where(r => r.step <= step).ToList()) {
+					routines.Remove(r);
+					if (!r.owner.gameObject.destroyed) Run(r.owner, r.routine);
+				}
 			}
 			foreach (var b in behaviours.Where(b => b.started).ToList()) Send(b, "Update");
 			Sweep();

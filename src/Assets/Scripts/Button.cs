@@ -9,6 +9,7 @@ public class Button : MonoBehaviour {
 	public static Button button; //initialize this object
 	public float distanceToTravel;
 	public bool[] green; //this boolean means if the button has been pressed or not, false for not pressed
+	bool skipPressed; //N pressed in the frames since the last physics step
 	
 	void Start() {
 		button = this;
@@ -16,6 +17,10 @@ public class Button : MonoBehaviour {
 		for (int i = 0; i < 4; i++) {
 			 green[i] = false;
 		}
+	}
+	
+	void Update() {
+		skipPressed |= Input.GetKeyDown(KeyCode.N);
 	}
 	
 	void FixedUpdate() {
@@ -27,7 +32,7 @@ public class Button : MonoBehaviour {
 				GlobalControl.Instance.currentLevel = 1;
 			}
 		}
-		if (green[0] && green[1] && green[2] && green[3] || Input.GetKeyDown(KeyCode.N) && scene.name == "All Levels") {
+		if (green[0] && green[1] && green[2] && green[3] || skipPressed && scene.name == "All Levels") {
 			if (Main.instance.distanceToMove == 0) {
 				Main.instance.distanceToMove = 1242f;	
 				GlobalControl.Instance.currentLevel = (GlobalControl.Instance.currentLevel + 1);
@@ -54,5 +59,6 @@ public class Button : MonoBehaviour {
 				}
 			}
 		}
+		skipPressed = false;
 	}
 }
