@@ -52,6 +52,7 @@ public class Character : MonoBehaviour {
 	public bool spawnFireEnemies;
 	public int fireDestroyedCount;
 	public bool freezeMovementUpDown;
+	static readonly KeyCode[] keysNoted = {KeyCode.Return, KeyCode.R, KeyCode.UpArrow, KeyCode.DownArrow};
 	List<KeyCode> keysPressed = new List<KeyCode>(); //keys pressed in the frames since the last physics step
 	List<KeyCode> keysDown = new List<KeyCode>(); //the keys this physics step reads
 	
@@ -61,7 +62,7 @@ public class Character : MonoBehaviour {
 	}
 
 	void Update () {
-		foreach (KeyCode key in new KeyCode[] {KeyCode.Return, KeyCode.R, KeyCode.UpArrow, KeyCode.DownArrow}) {
+		foreach (KeyCode key in keysNoted) {
 			if (Input.GetKeyDown(key)) {
 				keysPressed.Add(key);
 			}
@@ -69,8 +70,9 @@ public class Character : MonoBehaviour {
 	}
 
 	void FixedUpdate () {
-		keysDown = keysPressed;
-		keysPressed = new List<KeyCode>();
+		keysDown.Clear();
+		keysDown.AddRange(keysPressed);
+		keysPressed.Clear();
 		if (GlobalControl.Instance.currentLevel == 14) {
 			GlobalControl.Instance.currentLevel = 1;
 			Vector3 wintext = Camera.main.transform.position;
