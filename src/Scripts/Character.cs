@@ -218,7 +218,7 @@ public class Character : MonoBehaviour {
 		if (movePlayer || GlobalControl.Instance.move) {
 			GlobalControl.Instance.move = false;
 			movePlayer = false;
-			Vector3 newPosition = charStart[(GlobalControl.Instance.currentLevel - 1)];
+			Vector3 newPosition = charStart[GlobalControl.Instance.currentLevel - 1];
 			gameObject.transform.position = newPosition;
 		}
 		

@@ -35,7 +35,7 @@ public class Button : MonoBehaviour {
 		if (green[0] && green[1] && green[2] && green[3] || skipPressed && scene.name == "All Levels") {
 			if (Main.instance.distanceToMove == 0) {
 				Main.instance.distanceToMove = 1242f;	
-				GlobalControl.Instance.currentLevel = (GlobalControl.Instance.currentLevel + 1);
+				GlobalControl.Instance.currentLevel = GlobalControl.Instance.currentLevel + 1;
 				GlobalControl.Instance.move = true;
 			    Character.myChar.fireDestroyedCount = 0;
 				Character.myChar.hasWaterBoth = false;

@@ -10,7 +10,7 @@ public class FireEnemy : MonoBehaviour {
 
 	void FixedUpdate () {
 		Vector3 pos = transform.position;
-		pos.x = (pos.x + moveSpeed * Time.deltaTime);
+		pos.x = pos.x + moveSpeed * Time.deltaTime;
 		transform.position = pos;
 	}
 
