@@ -218,8 +218,7 @@ public class Character : MonoBehaviour {
 		if (movePlayer || GlobalControl.Instance.move) {
 			GlobalControl.Instance.move = false;
 			movePlayer = false;
-			Vector3 newPosition = charStart[GlobalControl.Instance.currentLevel - 1];
-			gameObject.transform.position = newPosition;
+			gameObject.transform.position = charStart[GlobalControl.Instance.currentLevel - 1];
 		}
 		
 		if (keysDown.Contains(KeyCode.R)) {
@@ -236,8 +235,7 @@ public class Character : MonoBehaviour {
 				GlobalControl.Instance.bombNumberValue = 12;	
 			}
 			GlobalControl.Instance.move = true;
-			int sceneInt = SceneManager.GetActiveScene().buildIndex;
-			SceneManager.LoadScene(sceneInt, LoadSceneMode.Single);
+			SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex, LoadSceneMode.Single);
 		}
 	
 		horizontalMovement = Input.GetAxis("Horizontal");
@@ -401,8 +399,7 @@ public class Character : MonoBehaviour {
 		yield return new WaitForSeconds(1);
 		dying = false;
 		GlobalControl.Instance.move = true;
-		int sceneInt = SceneManager.GetActiveScene().buildIndex;
-		SceneManager.LoadScene(sceneInt, LoadSceneMode.Single);
+		SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex, LoadSceneMode.Single);
 	}
 
 	IEnumerator changeFloors() {
@@ -489,8 +486,7 @@ public class Character : MonoBehaviour {
 					GlobalControl.Instance.bombNumberValue = 12;	
 				}
 				GlobalControl.Instance.move = true;
-				int sceneInt = SceneManager.GetActiveScene().buildIndex;
-				SceneManager.LoadScene(sceneInt, LoadSceneMode.Single);
+				SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex, LoadSceneMode.Single);
 		} else {
 			yield return new WaitForSeconds(0.25f);
 			canChangeFloors = true;

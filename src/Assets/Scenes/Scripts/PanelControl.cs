@@ -25,8 +25,7 @@ public class PanelControl : MonoBehaviour {
 			pos.x = bombNumberPositionStart.x - 18;
 			bombNumberText.transform.position = pos;
 		} else if (GlobalControl.Instance.bombNumberValue < 10) {
-			Vector3 pos = bombNumberPositionStart;
-			bombNumberText.transform.position = pos;
+			bombNumberText.transform.position = bombNumberPositionStart;
 		}
 		if (GlobalControl.Instance.currentLevel <= 8) {
 			bombImage.SetActive (false);
